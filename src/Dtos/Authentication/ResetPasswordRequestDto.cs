@@ -1,0 +1,7 @@
+namespace Telnorex.CoffreFort.Dtos.Authentication;
+
+public class ResetPasswordRequestDto
+{
+    public string UserLogin { get; set; }
+    public string Code { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Telnorex.CoffreFort.Dtos.Authentication;
+
+public class UpdateUserPasswordRequestDto
+{
+    public string Password { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Telnorex.CoffreFort.Portail.Model.Constants;
+
+public static class UserRoleConstant
+{
+    public const string User = "User";
+}

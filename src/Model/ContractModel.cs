@@ -1,0 +1,7 @@
+namespace Telnorex.CoffreFort.Portail.Model;
+
+public class ContractModel
+{
+    public string Login { get; set; }
+    public string Company { get; set; }
+}
