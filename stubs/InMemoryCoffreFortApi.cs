@@ -33,14 +33,19 @@ public class InMemoryCoffreFortApi : ICoffreFortApiRepository, ILoginRepository
     public List<UserContractDto> Contracts { get; } = new();
     public List<string> RemindedLogins { get; } = new();
 
+    private Account FindOrDefault(string login)
+    {
+        return _accounts.FirstOrDefault(a => a.User.Login == login);
+    }
+
     private Account Find(string login)
     {
-        return _accounts.FirstOrDefault(a => a.User.Login == login) ?? throw new KeyNotFoundException(login);
+        return FindOrDefault(login) ?? throw new KeyNotFoundException(login);
     }
 
     public Task CreateUserAsync(CreateUserRequestDto request)
     {
-        if (_accounts.Any(a => a.User.Login == request.User.Login))
+        if (FindOrDefault(request.User.Login) != null)
             throw new InvalidOperationException("Login already used");
 
         _accounts.Add(new Account { User = request.User });
@@ -54,7 +59,7 @@ public class InMemoryCoffreFortApi : ICoffreFortApiRepository, ILoginRepository
 
     public Task<UserDto> GetUserByLoginAsync(string login)
     {
-        return Task.FromResult(_accounts.FirstOrDefault(a => a.User.Login == login)?.User);
+        return Task.FromResult(FindOrDefault(login)?.User);
     }
 
     public Task UpdateUserAsync(UserDto user, string login)
@@ -158,7 +163,7 @@ public class InMemoryCoffreFortApi : ICoffreFortApiRepository, ILoginRepository
 
     public Task<UserLoginResponseDto> LoginUserAsync(UserLoginRequestDto request)
     {
-        Account account = _accounts.FirstOrDefault(a => a.User.Login == request.Login);
+        Account account = FindOrDefault(request.Login);
         if (account?.Password == null || account.Password != request.Password)
             throw new UnauthorizedAccessException("Wrong login or password");
 
