@@ -176,7 +176,7 @@ public class ServiceTests
         await _terms.AddTermAsync("paul@acme.fr", new TermModel { Name = "Assurance", LimitDate = _limit });
         TermModel[] terms = (await _terms.GetDocumentDeadLinesAsync("paul@acme.fr")).ToArray();
         terms[0].Name = "Bail renouvelé";
-        terms[0].DeadLineNotif = DeadLineNotifType.ThreeMonths;
+        terms[0].DeadLineNotif = DeadLineNotifType.AvantTroisMois;
 
         await _terms.UpdateDocumentDeadLineAsync(terms[0]);
         await _terms.DeleteDocumentDeadLineAsync(terms[1].Id);
@@ -190,7 +190,7 @@ public class ServiceTests
     {
         byte[] file = Encoding.UTF8.GetBytes("paul@acme.fr;Bail;2027-01-15\nlea@acme.fr;Mutuelle;2027-02-01\npaul@acme.fr;Assurance;2027-03-01");
 
-        await _terms.ImportTerms(file, DeadLineNotifType.FifteenDays);
+        await _terms.ImportTerms(file, DeadLineNotifType.AvantQuinzaine);
 
         var terms = await _terms.GetDocumentDeadLinesAsync("paul@acme.fr");
         Assert.Equal(new[] { "Bail", "Assurance" }, terms.Select(t => t.Name));

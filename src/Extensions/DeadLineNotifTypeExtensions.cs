@@ -12,17 +12,17 @@ namespace Telnorex.CoffreFort.Portail.BLL.Impl.Extensions
 
             switch (deadLineNotifType)
             {
-                case DeadLineNotifType.OneWeek:
+                case DeadLineNotifType.AvantSemaine:
                     TimeSpanToReturn = new TimeSpan(7, 00, 00, 00);
                     break;
-                case DeadLineNotifType.FifteenDays:
+                case DeadLineNotifType.AvantQuinzaine:
                     TimeSpanToReturn = new TimeSpan(15, 00, 00, 00);
                     break;
                 // Months are fixed day counts: one month is 30 days, three months 90 days.
-                case DeadLineNotifType.OneMonth:
+                case DeadLineNotifType.AvantUnMois:
                     TimeSpanToReturn = new TimeSpan(30, 00, 00, 00);
                     break;
-                case DeadLineNotifType.ThreeMonths:
+                case DeadLineNotifType.AvantTroisMois:
                     TimeSpanToReturn = new TimeSpan(90, 00, 00, 00);
                     break;
                 default:

@@ -1,16 +1,12 @@
 namespace Telnorex.CoffreFort.Portail.Model.Enum;
 
 /// <summary>
-/// Notice given before a term's limit date. The English names are aliases of the French ones.
+/// Notice given before a term's limit date.
 /// </summary>
 public enum DeadLineNotifType
 {
     AvantSemaine,
     AvantQuinzaine,
     AvantUnMois,
-    AvantTroisMois,
-    OneWeek = AvantSemaine,
-    FifteenDays = AvantQuinzaine,
-    OneMonth = AvantUnMois,
-    ThreeMonths = AvantTroisMois
+    AvantTroisMois
 }
