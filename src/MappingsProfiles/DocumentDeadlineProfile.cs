@@ -22,7 +22,7 @@ public class DocumentDeadlineProfile : Profile
             .ReverseMap()
                 .ForMember(dest => dest.Name, otp => otp.MapFrom(src => src.Label))
                 .ForMember(dest => dest.LimitDate, otp => otp.MapFrom(src => src.DeadLine))
-                .ForMember(dest => dest.DeadLineNotif, otp => otp.MapFrom(src => GenerateDeadLingNotifType(src.NoticePerdiod)))
+                .ForMember(dest => dest.DeadLineNotif, otp => otp.MapFrom(src => GenerateDeadLineNotifType(src.NoticePerdiod)))
                 .ForMember(dest => dest.LimitDate, otp => otp.MapFrom(src => src.DeadLine.ToLocalTime()));
     }
 
@@ -31,7 +31,7 @@ public class DocumentDeadlineProfile : Profile
     /// Only whole-day counts of 7, 15, 30 or 90 are recognised, and hours are ignored, so 7 days 3
     /// hours gives AvantSemaine. Any other span such as 10 days falls back to AvantSemaine.
     /// </summary>
-    public DeadLineNotifType GenerateDeadLingNotifType(TimeSpan timeSpan)
+    public DeadLineNotifType GenerateDeadLineNotifType(TimeSpan timeSpan)
     {
         DeadLineNotifType type = DeadLineNotifType.AvantSemaine;
 
