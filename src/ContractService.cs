@@ -23,9 +23,8 @@ public class ContractService : IContractService
     public async Task<List<ContractModel>> GetAllContractsAsync()
     {
         var dtos = await ApiRepository.GetAllContractsAsync();
-        List<ContractModel> modeles = Mapper.Map<List<ContractModel>>(dtos);
-        
-        return modeles;
+
+        return Mapper.Map<List<ContractModel>>(dtos);
     }
 
     /// <summary>
@@ -47,8 +46,6 @@ public class ContractService : IContractService
     /// </summary>
     public Task SendRemiderAsync(ContractModel contrat)
     {
-        var x = Mapper.Map<Dtos.UserDocument.UserContractDto>(contrat);
-
-        return ApiRepository.SendRemiderAsync(x);
+        return ApiRepository.SendRemiderAsync(Mapper.Map<Dtos.UserDocument.UserContractDto>(contrat));
     }
 }
