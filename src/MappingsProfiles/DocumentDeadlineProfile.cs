@@ -62,7 +62,6 @@ public class DocumentDeadlineProfile : Profile
     /// </summary>
     public DateTime DateTimeNullConverter(DateTime? date)
     {
-        DateTime result = (date.HasValue) ? date.GetValueOrDefault().ToUniversalTime() : DateTime.Now.ToUniversalTime();
-        return result;
+        return date.HasValue ? date.GetValueOrDefault().ToUniversalTime() : DateTime.Now.ToUniversalTime();
     }
 }
